@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UMsgRouter_Title 
+{
+    public static void StartNewGame()
+    {
+    }
+}
