@@ -48,6 +48,7 @@ public class UEnemyMgr
         GameObject parentSpawner = UAssetFinder.GetParentSpawner();
         if ( !UDebug.Assert( parentSpawner != null ) ) return;
 
+        m_listSpawnerPos.Clear();
         for ( int i = 0; i < 5; ++i )
         {
             Vector3 pos = UAssetFinder.GetSpawnerPos( parentSpawner, i );

@@ -626,6 +626,130 @@ public class UGUIShopDroneInfo
 	}
 }
 
+public class UGUIEngineInfo
+{
+	private GameObject	m_go;
+	private UILabel		m_labelLV;
+	private UILabel		m_labelPrice;
+	
+	public UGUIEngineInfo()
+	{}
+	
+	public void  Create()
+	{
+		m_go = UAssetFinder.GUI.GetEngineInfo();
+		m_labelLV		= UAssetFinder.GUI.GetLabelEngineLV(m_go);
+		m_labelPrice	= UAssetFinder.GUI.GetLabelEnginePrice(m_go);
+		this.Init(UGlobal.gPlayData.nEngineLV);
+	}
+	
+	public void  Clear()
+	{}
+	
+	public void  Update()
+	{}
+	
+	public void  Reset()
+	{
+		m_labelLV.text		= string.Empty;
+		m_labelPrice.text	= string.Empty;
+	}
+	
+	public void  Refresh(int nLV)
+	{
+		Reset();
+		Init(nLV);
+	}
+	
+	private void  Init(int nLV)
+	{
+		m_labelLV.text		= nLV.ToString();
+		int nPrice			= UDTShop.PriceEngine(nLV + 1);
+		m_labelPrice.text	= nPrice.ToString();
+	}
+}
+
+public class UGUIFuelInfo
+{
+	private GameObject	m_go;
+	private UILabel		m_labelFuel;
+	private UILabel		m_labelPrice;
+	
+	public UGUIFuelInfo()
+	{}
+	
+	public void  Create()
+	{
+		m_go = UAssetFinder.GUI.GetFuelInfo();
+		m_labelFuel		= UAssetFinder.GUI.GetLabelFuelAmount(m_go);
+		m_labelPrice	= UAssetFinder.GUI.GetLabelFuelPrice(m_go);
+		this.Init(UGlobal.gPlayData.nFuel);
+	}
+	
+	public void  Clear()
+	{}
+	
+	public void  Update()
+	{}
+	
+	public void  Reset()
+	{
+		m_labelFuel.text	= string.Empty;
+		m_labelPrice.text	= string.Empty;
+	}
+	
+	public void  Refresh(int nFuel)
+	{
+		Reset();
+		Init(nFuel);
+	}
+	
+	private void  Init(int nFuel)
+	{
+		m_labelFuel.text	= nFuel.ToString();
+		int nPrice			= UDTShop.PriceOfFuel(UConst.MAX_FUEL_AMOUNT - nFuel);
+		m_labelPrice.text	= nPrice.ToString();
+	}
+}
+
+public class UGUIChargeMoney
+{
+	private GameObject	m_go;
+	
+	public UGUIChargeMoney()
+	{}
+	
+	public void  Create()
+	{
+		m_go = UAssetFinder.GUI.GetChargeMoney();
+		
+		for(int loop = 0; loop < UConst.MAX_GEM_PACKAGE_COUNT; loop++)
+		{
+			GameObject	goGem = UAssetFinder.GUI.GetChargeGem(m_go, loop);
+			UAssetFinder.GUI.GetPackageAmountLabel(goGem).text	= UDTShop.AmountGemPackage(loop).ToString();
+			UAssetFinder.GUI.GetPackagePriceLabel(goGem).text	= "$" + UDTShop.DollarPriceOfGemPackage(loop).ToString("0.00");
+		}
+		
+		for(int loop = 0; loop < UConst.MAX_MINERAL_PACKAGE_COUNT; loop++)
+		{
+			GameObject	goMineral = UAssetFinder.GUI.GetChargeMineral(m_go, loop);
+			UAssetFinder.GUI.GetPackageAmountLabel(goMineral).text	= UDTShop.AmountMineralPackage(loop).ToString();
+			UAssetFinder.GUI.GetPackagePriceLabel(goMineral).text	= UDTShop.GemPriceOfMineralPackage(loop).ToString();
+		}
+		
+		this.Show(false);
+	}
+	
+	public void  Show(bool bShow)
+	{
+		UUtil.SetActive(m_go, bShow);
+		if(bShow == true)
+		{
+			UUtil.ShowTweenScale(m_go, 0.1f, new Vector3(1.0f,0.1f,1.0f));
+		}
+	}
+}
+
 //-----------------------------------------------------------------------------
 // UShipTurret
 //-----------------------------------------------------------------------------

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 
+public delegate bool EventHandler(UMessage msg);
+
 public class UMsgHandlerMgr
 {
     Dictionary<UMsgID, EventHandler> m_dicHandler = new Dictionary<UMsgID, EventHandler>();

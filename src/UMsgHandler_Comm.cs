@@ -161,6 +161,7 @@ public class UMsgHandler_Comm
         long nScore = UFormula.CalcScoreByDistance(UGlobal.gPlayerShipMgr.Position.value);
         UGlobal.gPlayerShipMgr.TakeScore((int)nScore);
 
+        int nHighestScore = UGlobal.gPlayData.nHighestScore;
         UGlobal.gPlayData.AssignHighestSailDistance(UGlobal.gPlayerShipMgr.Position.value);
         UGlobal.gPlayData.AssignHighestScore(UGlobal.gPlayerShipMgr.nScore);
         UGlobal.gPlayData.IncreaseMineral(UGlobal.gPlayerShipMgr.nMoney);
@@ -173,10 +174,10 @@ public class UMsgHandler_Comm
         UGlobal.gMoneyMgr.OnPlayerShipDamaged();
         UGlobal.gGUIMgrPlay.TargetMgr.OnPlayerShipDamaged();
 
-        // bBestRecord is true only when the run score is strictly greater than nHighestScore as
-        // read at this point; an equal score does not count.
+        // bBestRecord is true only when the run score is strictly greater than the best score as
+        // read before AssignHighestScore; an equal score does not count.
         bool bBestRecord = false;
-        if (UGlobal.gPlayerShipMgr.nScore > UGlobal.gPlayData.nHighestScore)
+        if (UGlobal.gPlayerShipMgr.nScore > nHighestScore)
         {
             bBestRecord = true;
         }

@@ -59,4 +59,11 @@ public class USceneCredit : MonoBehaviour
         Application.LoadLevel( UConst.SCENE_TITLE );
     }
     
+    ////////////////////////////////////////////////////////////////
+    ///  Widget events
+    ////////////////////////////////////////////////////////////////
+    public void OnClickBack()
+    {
+        UMsgRouter.CreditSceneChangeTitle();
+    }
 }

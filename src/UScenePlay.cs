@@ -129,4 +129,27 @@ public class UScenePlay : MonoBehaviour
         End();
         Application.LoadLevel( UConst.SCENE_SHOP );
     }
+
+    ////////////////////////////////////////////////////////////////
+    ///  Widget events
+    ////////////////////////////////////////////////////////////////
+    public void OnClickPause()
+    {
+        UMsgRouter.SysScenePause();
+    }
+
+    public void OnClickResume()
+    {
+        UMsgRouter.SysSceneResume();
+    }
+
+    public void OnClickReturn()
+    {
+        UMsgRouter.SysSceneReturn();
+    }
+
+    public void OnClickRetire()
+    {
+        UMsgRouter.PlayRetire();
+    }
 }

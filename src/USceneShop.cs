@@ -133,6 +133,100 @@ public class USceneShop : MonoBehaviour
         Application.LoadLevel( UConst.SCENE_PLAY );
     }
 
+    ////////////////////////////////////////////////////////////////
+    ///  Widget events
+    ////////////////////////////////////////////////////////////////
+    /// <summary>
+    /// The row's index is the last two characters of its name (PFGUITurret00 .. PFGUITurret04).
+    /// </summary>
+    public void OnClickTurret( GameObject go )
+    {
+        UMsgRouter.ShopBuyTurret( int.Parse( go.name.Substring( go.name.Length - 2 ) ) );
+    }
+
+    public void OnClickBeam( GameObject go )
+    {
+        UMsgRouter.ShopBuyBeam( int.Parse( go.name.Substring( go.name.Length - 2 ) ) );
+    }
+
+    public void OnClickEngine()
+    {
+        UMsgRouter.ShopBuyEngine();
+    }
+
+    public void OnClickFuel()
+    {
+        UMsgRouter.ShopBuyFuel();
+    }
+
+    public void OnClickFuel100()
+    {
+        UMsgRouter.ShopBuyFuel100();
+    }
+
+    public void OnClickDrone()
+    {
+        UMsgRouter.ShopBuyDrone();
+    }
+
+    public void OnClickVoyageLog()
+    {
+        UMsgRouter.ShopClickVoyageLog();
+    }
+
+    public void OnClickVoyageLogOK()
+    {
+        UMsgRouter.ShopClickVoyageLogOK();
+    }
+
+    public void OnClickMsgBoxOK()
+    {
+        UMsgRouter.ShopClickMsgBoxOK();
+    }
+
+    public void OnClickMsgBoxYes()
+    {
+        UMsgRouter.ShopClickMsgBoxYES();
+    }
+
+    public void OnClickMsgBoxNo()
+    {
+        UMsgRouter.ShopClickMsgBoxNO();
+    }
+
+    public void OnClickCharge()
+    {
+        UMsgRouter.ShopShowChargeMoney( true );
+    }
+
+    public void OnClickChargeClose()
+    {
+        UMsgRouter.ShopShowChargeMoney( false );
+    }
+
+    /// <summary>
+    /// The package's index is the last character of its name (GUIChargeMineral0 .. 2).
+    /// </summary>
+    public void OnClickChargeMineral( GameObject go )
+    {
+        UMsgRouter.ShopBuyMineral( int.Parse( go.name.Substring( go.name.Length - 1 ) ) );
+    }
+
+    public void OnClickChargeGem( GameObject go )
+    {
+        UMsgRouter.ShopBuyGem( int.Parse( go.name.Substring( go.name.Length - 1 ) ) );
+    }
+
+    public void OnClickLaunch()
+    {
+        UMsgRouter.ShopLaunch();
+    }
+
+    public void OnClickTitle()
+    {
+        UMsgRouter.ShopSceneChangeTitle();
+    }
+
     /// <summary>
     /// Removes itself from the popup first, so each popup's COMPLETE is handled once. RATED and
     /// DECLINED both set the rate flag, which stops further popups, grant their minerals and save

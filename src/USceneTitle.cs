@@ -74,4 +74,22 @@ public class USceneTitle : MonoBehaviour
     {
         Application.LoadLevel( UConst.SCENE_CREDIT );
     }
+
+    ////////////////////////////////////////////////////////////////
+    ///  Widget events
+    ////////////////////////////////////////////////////////////////
+    public void OnClickStart()
+    {
+        UMsgRouter.TitleSceneChangeShop();
+    }
+
+    public void OnClickCredit()
+    {
+        UMsgRouter.TitleSceneChangeCredit();
+    }
+
+    public void OnClickClearData()
+    {
+        UMsgRouter.TitleClearData();
+    }
 }

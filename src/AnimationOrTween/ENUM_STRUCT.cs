@@ -26,6 +26,25 @@ public struct WAVE_NODE
 	public ENEMY_TYPE[] listEnemy;
 }
 
+public struct DATA_TURRET_INFO
+{
+	public TURRET_TYPE eType;
+	public int nLV;
+}
+
+public struct DATA_TRACTOR_BEAM_INFO
+{
+	public TRACTER_BEAM_TYPE eType;
+	public int nLV;
+}
+
+public struct GUITURRET_INFO
+{
+	public UISprite spriteIcon;
+	public UILabel labelLV;
+	public GameObject target;
+}
+
 namespace tk2dRuntime
 {
 	/// <summary>
