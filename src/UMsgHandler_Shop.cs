@@ -198,14 +198,13 @@ public class UMsgHandler_Shop
     private static bool BuyMineral(UMessage msg)
     {
         int nCost = 0;
-        // The int at index 0 is passed to BuyMineral unchanged. After it returns, the charge panel
-        // is closed and a confirmation box is requested through the router.
+        // The int at index 0 is passed to BuyMineral unchanged, which shows the confirmation or
+        // the lack of gems. After it returns, the charge panel is closed.
         if (!msg.GetParam<int>(0, ref nCost)) { return true; }
 
         UShoperSystem.BuyMineral(nCost);
 
         UMsgRouter.ShopShowChargeMoney(false);
-        UMsgRouter.ShopShowMsgBoxOK("Bought Minerals");
         return true;
     }
 

@@ -340,6 +340,7 @@ public class UShoperSystem
 
 		USoundMgr.PlayTakeMineral();
 		USaveLoadMgr.Save();
+		UMsgRouter.ShopShowMsgBoxOK("Bought Minerals");
 	}
 	
 	/// <summary>

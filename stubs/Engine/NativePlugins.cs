@@ -131,7 +131,7 @@ public class InAppPurchaseManager : EventDispatcher
 
 	public virtual void buyProduct(string productId)
 	{
-		dispatch( "transaction_failed", new IOSStoreKitResponce { productIdentifier = productId, error = "Payments are not available in this build" } );
+		Host.Later( () => dispatch( "transaction_failed", new IOSStoreKitResponce { productIdentifier = productId, error = "Payments are not available in this build" } ) );
 	}
 }
 
@@ -172,6 +172,6 @@ public class AndroidInAppPurchaseManager : EventDispatcher
 
 	public virtual void purchase(string productId)
 	{
-		dispatch( ON_PRODUCT_PURCHASED, new AndroidBillingResult { productId = productId, message = "Payments are not available in this build" } );
+		Host.Later( () => dispatch( ON_PRODUCT_PURCHASED, new AndroidBillingResult { productId = productId, message = "Payments are not available in this build" } ) );
 	}
 }
