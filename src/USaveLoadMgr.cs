@@ -83,7 +83,8 @@ public class USaveLoadMgr
     /// <summary>
     /// Without a file a new player keeps UPlayData's starting values and the result is true.
     /// With one, every value is read back into UGlobal.gPlayData; the result is false when the
-    /// hash does not match the values read or the file was saved on another device.
+    /// file is not XML or holds no ROOT/SAVE_DATA, when the hash does not match the values read,
+    /// or when the file was saved on another device.
     /// </summary>
     public static bool Load()
     {
@@ -94,8 +95,19 @@ public class USaveLoadMgr
         }
 
         XmlDocument doc = new XmlDocument();
-        doc.Load(strPath);
+        try
+        {
+            doc.Load(strPath);
+        }
+        catch (XmlException)
+        {
+            return false;
+        }
         XmlNode nodeSaveData = doc.SelectSingleNode(ELE_ROOT + "/" + ELE_SAVE_DATA);
+        if (nodeSaveData == null)
+        {
+            return false;
+        }
 
         UPlayData data = UGlobal.gPlayData;
         data.SetHighestSailDistance(GetAttLong(nodeSaveData, ATT_HIGHEST_DISTANCE));

@@ -37,16 +37,18 @@ public class SaveLoadTests
     }
 
     [Theory]
-    [InlineData("DB3")]
-    [InlineData("DB101")]
-    public void EditedSaveFileFailsValidationAndQuits(string attribute)
+    [InlineData("DB3=\"", "DB3=\"9")]
+    [InlineData("DB101=\"", "DB101=\"9")]
+    [InlineData("</ROOT>", "<x/ROOT>")]
+    [InlineData("SAVE_DATA", "SAVE_DATX")]
+    public void EditedOrUnreadableSaveFileFailsValidationAndQuits(string before, string after)
     {
         using (GameRun game = new GameRun())
         {
             game.Play("click BtnClearData\nwait 1\n", setup: () => UGlobal.gPlayData.SetMineral(500));
             string text = File.ReadAllText(game.SaveFile);
-            int start = text.IndexOf(attribute + "=\"") + attribute.Length + 2;
-            File.WriteAllText(game.SaveFile, text.Insert(start, "9"));
+            Assert.Contains(before, text);
+            File.WriteAllText(game.SaveFile, text.Replace(before, after));
 
             game.Play("wait 1\n");
             Assert.Contains(game.Lines, l => l.StartsWith("error") && l.EndsWith("Save Data Validation Failed!"));
