@@ -274,11 +274,13 @@ public class UPlayerShipMgr
 
   public void Damage()
   {
-    // Runs only once: it zeroes speed and hides the ship, notifies the sub-managers and spawns the
-    // explosion. Because forward motion needs IDLE, the position then stops advancing.
+    // Runs only once: it zeroes speed, stops vertical movement and hides the ship, notifies the
+    // sub-managers and spawns the explosion. Because forward motion needs IDLE, the position then
+    // stops advancing.
     if( m_state == STATE.DAMAGED ) return;
 
     m_nCurSpeed = 0;
+    m_stateMove = STATE_MOVE.STOP;
     UUtil.SetActive( m_go, false );
 
     m_TractorBeamMgr.OnDamaged();
@@ -319,14 +321,14 @@ public class UPlayerShipMgr
   //
   public void MoveUp()
   {
-    // Vertical movement cannot start with no fuel left.
-    if (UGlobal.gPlayData.nFuel <= 0) return;
+    // Vertical movement cannot start with no fuel left or once the ship is damaged.
+    if (UGlobal.gPlayData.nFuel <= 0 || IsDamaged) return;
     m_stateMove = STATE_MOVE.UP;
   }
 
   public void MoveDown()
   {
-    if (UGlobal.gPlayData.nFuel <= 0) return;
+    if (UGlobal.gPlayData.nFuel <= 0 || IsDamaged) return;
     m_stateMove = STATE_MOVE.DOWN;
   }
 

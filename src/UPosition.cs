@@ -134,7 +134,7 @@ public struct UPosition
     // Adds the delta to Low and moves whole millions into High. For example, Low 900,000 plus
     // 250,000 gives 1,150,000, so i = 1, High rises by 1 and Low becomes 150,000.
     l.Low += fDelta;
-    if (l.Low > 1000000)
+    if (l.Low >= 1000000)
     {
       long i = (long)( l.Low / 1000000.0f );
       l.High += i;
@@ -149,7 +149,7 @@ public struct UPosition
     // million.
     l.High += r.High;
     l.Low += r.Low;
-    if (l.Low > 1000000)
+    if (l.Low >= 1000000)
     {
       l.High += 1;
       l.Low -= 1000000;

@@ -140,12 +140,13 @@ public class UProjectile
         vForward.y *= fSpeed;
         
         m_go.transform.position += vForward;
+        float fMinPosX = -100f;
         float fMaxPosX = 1160f;
         float fMinPosY = -100f;
         float fMaxPosY = 740f;
 
         // 화면 밖에 나가게 되면 자신을 파괴한다.
-        if (m_go.transform.position.x > fMaxPosX || m_go.transform.position.y < fMinPosY || m_go.transform.position.y > fMaxPosY)
+        if (m_go.transform.position.x < fMinPosX || m_go.transform.position.x > fMaxPosX || m_go.transform.position.y < fMinPosY || m_go.transform.position.y > fMaxPosY)
         {
             Destroy();
             return;
