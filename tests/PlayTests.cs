@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The play scene (issues 5 to 7). Runs are deterministic: tap points and times come from earlier
+// The play scene. Runs are deterministic: tap points and times come from earlier
 // runs. Waves enter at 3 s and 6.4 s; the unguarded ship is hit at 6.9 s.
 public class PlayTests
 {
@@ -42,7 +42,7 @@ public class PlayTests
 
     static List<GameObject> Active(string prefix) { return Host.ActiveObjects().Where(go => go.name.StartsWith(prefix)).ToList(); }
 
-    // Issue 5
+    // Flight, waves, shooting and the end of a run
     [Fact]
     public void FlightFollowsEngineSpeedAndEmptyTankHalvesItOnce()
     {
@@ -187,7 +187,7 @@ public class PlayTests
         }
     }
 
-    // Issue 6
+    // Minerals and the tutorial
     [Fact]
     public void TappedMineralIsPulledInAndTakenAndOthersLeave()
     {
@@ -231,7 +231,7 @@ public class PlayTests
         }
     }
 
-    // Issue 7
+    // Planets and the navigator
     [Fact]
     public void PlanetsScrollInAndPassTheShipAsStarDustStreams()
     {
@@ -282,7 +282,7 @@ public class PlayTests
         }
     }
 
-    // Rules the jobs rest on
+    // Rules the play rests on
     [Theory]
     [InlineData(3)]
     [InlineData(5)]
