@@ -72,7 +72,7 @@ public class UDroneMgr
     {
         if(m_fMoveDir > 0f)
         {
-            m_go.transform.Translate(Vector3.up * 100f * UUtil.deltaTime);
+            m_go.transform.Translate(Vector3.up * UConst.SPEED_DRONE * UUtil.deltaTime);
             if(m_go.transform.position.y > 440f)
             {
                 m_fMoveDir = -1f;
@@ -83,7 +83,7 @@ public class UDroneMgr
         }
         else
         {
-            m_go.transform.Translate(-Vector3.up * 100f * UUtil.deltaTime);
+            m_go.transform.Translate(-Vector3.up * UConst.SPEED_DRONE * UUtil.deltaTime);
             if (m_go.transform.position.y < 200f)
             {
                 m_fMoveDir = 1f;

@@ -186,7 +186,7 @@ public class UEnemyMgr
         List<Vector3> temp = new List<Vector3>();
         temp = m_listSpawnerPos.GetRange( 0, m_listSpawnerPos.Count );
 
-        for ( int i = 0; i < 5; ++i )
+        for ( int i = 0; i < UConst.MAX_ENEMY_SPAWN_COUNT; ++i )
         {
             UEnemy enemy = m_pool.Pop();
 

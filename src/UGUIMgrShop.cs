@@ -17,8 +17,8 @@ public class UGUIMgrShop
     UILabel m_labelMineral;
     UILabel m_labelGem;
 
-    UILabel[] m_listLabelPriceTurret = new UILabel[5];
-    UILabel[] m_listLabelPriceBeam = new UILabel[5];
+    UILabel[] m_listLabelPriceTurret = new UILabel[UConst.MAX_TURRET_COUNT];
+    UILabel[] m_listLabelPriceBeam = new UILabel[UConst.MAX_TURRET_COUNT];
 
 
     public UGUITurretInfo TurretInfo { get { return m_TurretInfo; } }
@@ -124,7 +124,7 @@ public class UGUIMgrShop
     {
 		GameObject goTurretInfoBase = UAssetFinder.GUI.GetTurretInfoBase();
 
-		for( int i = 0; i < 5; ++i )
+		for( int i = 0; i < UConst.MAX_TURRET_COUNT; ++i )
 		{
 			GameObject goTurretInfo = UAssetFinder.GUI.GetTurretInfo(goTurretInfoBase, i);
 			UILabel labelPrice = UAssetFinder.GUIShop.GetTurretLabelPrice(goTurretInfo);
@@ -138,7 +138,7 @@ public class UGUIMgrShop
 			labelPrice.text = nPrice.ToString();
 		}
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < UConst.MAX_TURRET_COUNT; ++i)
         {
 			GameObject goBeamInfo = UAssetFinder.GUI.GetTurretTrackerBeamInfo(goTurretInfoBase, i);
 			UILabel labelPrice = UAssetFinder.GUIShop.GetTurretLabelPrice(goBeamInfo);

@@ -5,8 +5,8 @@ using UnityEngine;
 public class UGUITurretInfo
 {
 	private GameObject m_TurretInfoBase;
-	private GUITURRET_INFO[] m_listTurret = new GUITURRET_INFO[5];
-	private GUITURRET_INFO[] m_listTurretTackerBeam = new GUITURRET_INFO[5];
+	private GUITURRET_INFO[] m_listTurret = new GUITURRET_INFO[UConst.MAX_TURRET_COUNT];
+	private GUITURRET_INFO[] m_listTurretTackerBeam = new GUITURRET_INFO[UConst.MAX_TURRET_COUNT];
 
 	public UGUITurretInfo()
 	{}
@@ -14,7 +14,7 @@ public class UGUITurretInfo
 	public void  Create()
 	{
 		m_TurretInfoBase = UAssetFinder.GUI.GetTurretInfoBase();
-		for(int loop = 0; loop < 5; loop++)
+		for(int loop = 0; loop < UConst.MAX_TURRET_COUNT; loop++)
 		{
 			GameObject	goTurret = UAssetFinder.GUI.GetTurretInfo(m_TurretInfoBase, loop);
 
@@ -31,7 +31,7 @@ public class UGUITurretInfo
 			InitTurret(ref m_listTurret[loop], refTurret.eType, refTurret.nLV);
 		}
 
-		for(int loop = 0; loop < 5; loop++)
+		for(int loop = 0; loop < UConst.MAX_TURRET_COUNT; loop++)
 		{
 			GameObject	goTurret = UAssetFinder.GUI.GetTurretTrackerBeamInfo(m_TurretInfoBase, loop);
 			GUITURRET_INFO	sTurret = new GUITURRET_INFO();
@@ -56,7 +56,7 @@ public class UGUITurretInfo
 	
 	public void  Reset()
 	{
-		for(int loop = 0; loop < 5; loop++)
+		for(int loop = 0; loop < UConst.MAX_TURRET_COUNT; loop++)
 		{
 			GUITURRET_INFO  sTurret = m_listTurret[loop];
 			sTurret.spriteIcon.spriteName	= UDTTurret.GetGUIIcon(TURRET_TYPE.NONE, 0);
@@ -65,7 +65,7 @@ public class UGUITurretInfo
 			m_listTurret[loop] = sTurret;
 		}
 
-		for(int loop = 0; loop < 5; loop++)
+		for(int loop = 0; loop < UConst.MAX_TURRET_COUNT; loop++)
 		{
 			GUITURRET_INFO  sTurret = m_listTurretTackerBeam[loop];
 			sTurret.spriteIcon.spriteName	= UDTTurret.GetGUIIcon(TRACTER_BEAM_TYPE.NONE, 0);
@@ -963,14 +963,14 @@ public class UShipTurretMgr
 	{
 		m_owner = owner;
 		
-		for(int loop = 0; loop < 5; loop++)
+		for(int loop = 0; loop < UConst.MAX_TURRET_COUNT; loop++)
 		{
 			UShipTurret		refTurret = new UShipTurret();
 			refTurret.Create(m_owner, loop);
 			m_listTurret.Add(refTurret);
 		}
 
-		for(int loop = 0; loop < 5; loop++)
+		for(int loop = 0; loop < UConst.MAX_TURRET_COUNT; loop++)
 		{
 			UShipTurret_TracterBeam		refTurret = new UShipTurret_TracterBeam();
 			refTurret.Create(m_owner, loop);

@@ -227,7 +227,7 @@ public class UPlayerShipMgr
 
     if( !m_TurretMgr.Lockable() )
     {
-			if ( m_TurretMgr.TurretCount < 5 )
+			if ( m_TurretMgr.TurretCount < UConst.MAX_TURRET_COUNT )
 				UMsgRouter.GUIShowNotiRibbon("Need more missile turret");
 
 			return;
@@ -249,7 +249,7 @@ public class UPlayerShipMgr
     // of enemies.
     if (!m_TurretMgr.LockableTractorBeam())
     {
-			if ( m_TurretMgr.TractorBeamCount < 5 )
+			if ( m_TurretMgr.TractorBeamCount < UConst.MAX_TURRET_COUNT )
 				UMsgRouter.GUIShowNotiRibbon("Need more tractor beam turret");
 
 			return;

@@ -71,7 +71,7 @@ public class UProjectile
         m_vStart = vStart;
 		// The object is placed on the z = 1000 plane; m_vStart keeps the caller's z because it was
 		// assigned before this change.
-		vStart.z = 1000f;
+		vStart.z = UConst.Z_DEPTH_PROJECTILE;
         m_go.transform.position = vStart;
 
         m_com = (UProjectileCOM)m_go.GetComponent<UProjectileCOM>();
@@ -113,8 +113,8 @@ public class UProjectile
             Vector3 vPos = m_go.transform.position;
 
 			// Both points are put on the same z plane, so the direction and angle are planar.
-			vTarget.z = 1000f;
-			vPos.z = 1000f;
+			vTarget.z = UConst.Z_DEPTH_PROJECTILE;
+			vPos.z = UConst.Z_DEPTH_PROJECTILE;
 
             m_vDir = vTarget - vPos;
 
@@ -135,7 +135,7 @@ public class UProjectile
         m_vDir.Normalize();
         Vector3 vForward = m_vDir;
         // Moves at 1100 units per second scaled by frame time; z is never advanced.
-        float fSpeed = 1100.0f * UUtil.deltaTime;
+        float fSpeed = UConst.SPEED_MISSILE * UUtil.deltaTime;
         vForward.x *= fSpeed;
         vForward.y *= fSpeed;
         

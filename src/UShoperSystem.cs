@@ -9,13 +9,13 @@ public class UShoperSystem
 	/// <returns></returns>
 	public static bool BuyableTurret(int index, int nCurMoney)
 	{	
-		if(UGlobal.gPlayData.GetTurretCount() > 5)
+		if(UGlobal.gPlayData.GetTurretCount() > UConst.MAX_TURRET_COUNT)
 		{
 			return false;
 		}
 		
 		int curLV = UGlobal.gPlayData.GetTurretLV(index);
-		if(curLV >= 15)
+		if(curLV >= UConst.MAX_MISSILE_LV)
 		{
 			UMsgRouter.ShopShowMsgBoxOK("Turret Level is Full");
 			return false;
@@ -39,13 +39,13 @@ public class UShoperSystem
 	/// <returns></returns>
 	public static bool BuyableTractorBeam(int index, int nCurMoney)
 	{
-		if(UGlobal.gPlayData.GetTractorBeamCount() > 5)
+		if(UGlobal.gPlayData.GetTractorBeamCount() > UConst.MAX_TURRET_COUNT)
 		{
 			return false;
 		}
 		
 		int curLV = UGlobal.gPlayData.GetTractorBeamLV(index);
-		if(curLV >= 10)
+		if(curLV >= UConst.MAX_TRACTOR_BEAM_LV)
 		{
 			UMsgRouter.ShopShowMsgBoxOK("Turret Level is Full");
 			return false;
@@ -69,7 +69,7 @@ public class UShoperSystem
 	public static bool BuyableEngine(int nCurMoney)
 	{
 		int curLV = UGlobal.gPlayData.nEngineLV;
-		if(curLV >= 10)
+		if(curLV >= UConst.MAX_ENGINE_LV)
 		{
 			UMsgRouter.ShopShowMsgBoxOK("Engine Level is Full");
 			return false;
@@ -94,7 +94,7 @@ public class UShoperSystem
 	public static void UpgradeTurret(int index, int nMoney, int nLV, bool bCheat)
 	{
 		int curLV = UGlobal.gPlayData.GetTurretLV(index);
-		if(curLV >= 15)
+		if(curLV >= UConst.MAX_MISSILE_LV)
 		{
 			return;
 		}
@@ -106,9 +106,9 @@ public class UShoperSystem
 		}
 		
 		curLV += nLV;
-		if (curLV >= 15)
+		if (curLV >= UConst.MAX_MISSILE_LV)
 		{
-			curLV = 15;
+			curLV = UConst.MAX_MISSILE_LV;
 		}
 		
 		UGlobal.gPlayData.SetTurretLV(index, curLV);
@@ -131,7 +131,7 @@ public class UShoperSystem
 	public static void UpgradeTractorBeam(int index, int nMoney, int nLV, bool bCheat)
 	{
 		int curLV = UGlobal.gPlayData.GetTractorBeamLV(index);
-		if(curLV >= 10)
+		if(curLV >= UConst.MAX_TRACTOR_BEAM_LV)
 		{
 			return;
 		}
@@ -143,9 +143,9 @@ public class UShoperSystem
 		}
 		
 		curLV += nLV;
-		if (curLV >= 10)
+		if (curLV >= UConst.MAX_TRACTOR_BEAM_LV)
 		{
-			curLV = 10;
+			curLV = UConst.MAX_TRACTOR_BEAM_LV;
 		}
 		
 		UGlobal.gPlayData.SetTractorBeamLV(index, curLV);
@@ -167,7 +167,7 @@ public class UShoperSystem
 	public static void UpgradeEngine(int nMoney, int nLV, bool bCheat)
 	{
 		int curLV = UGlobal.gPlayData.nEngineLV;
-		if(curLV >= 10)
+		if(curLV >= UConst.MAX_ENGINE_LV)
 		{
 			return;
 		}
@@ -179,9 +179,9 @@ public class UShoperSystem
 		}
 		
 		curLV += nLV;
-		if (curLV >= 10)
+		if (curLV >= UConst.MAX_ENGINE_LV)
 		{
-			curLV = 10;
+			curLV = UConst.MAX_ENGINE_LV;
 		}
 		
 		UGlobal.gPlayData.SetEngineLV(curLV);
@@ -197,7 +197,7 @@ public class UShoperSystem
 	
 	public static void BuyFuel()
     {
-        if(UGlobal.gPlayData.nFuel >= 1000)
+        if(UGlobal.gPlayData.nFuel >= UConst.MAX_FUEL_AMOUNT)
         {
             UMsgRouter.ShopShowMsgBoxOK("Fuel is full");
             USoundMgr.PlayFuelIsFull();
@@ -212,7 +212,7 @@ public class UShoperSystem
             return;
 		}
 		
-		int fuelDiff = 1000 - UGlobal.gPlayData.nFuel;
+		int fuelDiff = UConst.MAX_FUEL_AMOUNT - UGlobal.gPlayData.nFuel;
 		if(nBuyableFuel > fuelDiff)
 		{
 			nBuyableFuel = fuelDiff;			
@@ -232,7 +232,7 @@ public class UShoperSystem
     // Buy fuel with up to 100 minerals
     public static void BuyFuel100()
     {
-        if (UGlobal.gPlayData.nFuel >= 1000)
+        if (UGlobal.gPlayData.nFuel >= UConst.MAX_FUEL_AMOUNT)
         {
             UMsgRouter.ShopShowMsgBoxOK("Fuel is full");
             USoundMgr.PlayFuelIsFull();
@@ -253,7 +253,7 @@ public class UShoperSystem
         }
 
 
-        int fuelDiff = 1000 - UGlobal.gPlayData.nFuel;
+        int fuelDiff = UConst.MAX_FUEL_AMOUNT - UGlobal.gPlayData.nFuel;
         if (nBuyableFuel > fuelDiff)
         {
             nBuyableFuel = fuelDiff;
@@ -273,7 +273,7 @@ public class UShoperSystem
     public static bool BuyableDrone(int nCurMoney)
 	{
 		int curlv = UGlobal.gPlayData.nDroneLV;
-		if(curlv >= 15)
+		if(curlv >= UConst.MAX_DRONE_LV)
 		{
 			UMsgRouter.ShopShowMsgBoxOK("Drone Level is Full");
 			return false;
@@ -293,7 +293,7 @@ public class UShoperSystem
     public static void BuyDrone(int nMoney, int nLV)
     {
         int nCurLv = UGlobal.gPlayData.nDroneLV;
-        if(nCurLv >= 15)
+        if(nCurLv >= UConst.MAX_DRONE_LV)
         {
             return;
         }
@@ -304,9 +304,9 @@ public class UShoperSystem
         }
 
         nCurLv += nLV;
-        if (nCurLv >= 15)
+        if (nCurLv >= UConst.MAX_DRONE_LV)
         {
-            nCurLv = 15;
+            nCurLv = UConst.MAX_DRONE_LV;
         }
 
         UGlobal.gPlayData.SetDroneLV(nCurLv);
