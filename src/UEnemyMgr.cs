@@ -183,8 +183,7 @@ public class UEnemyMgr
 
     void SpawnEnemies()
     {
-        List<Vector3> temp = new List<Vector3>();
-        temp = m_listSpawnerPos.GetRange( 0, m_listSpawnerPos.Count );
+        List<Vector3> temp = m_listSpawnerPos.GetRange( 0, m_listSpawnerPos.Count );
 
         for ( int i = 0; i < UConst.MAX_ENEMY_SPAWN_COUNT; ++i )
         {

@@ -74,7 +74,7 @@ public class UProjectile
 		vStart.z = UConst.Z_DEPTH_PROJECTILE;
         m_go.transform.position = vStart;
 
-        m_com = (UProjectileCOM)m_go.GetComponent<UProjectileCOM>();
+        m_com = m_go.GetComponent<UProjectileCOM>();
         m_com.Input(m_nUID, m_TargetEntityUID);
 
         m_nLV = nLV;
